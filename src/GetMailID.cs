@@ -12,8 +12,6 @@ using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinGrid;
 
-using CrystalDecisions.CrystalReports.Engine;
-
 using Bralerio.Windows.Forms.InfragisticsExtended;
 using Bralerio.Shared.DataAccess;
 using Bralerio.Shared.VMGold;
@@ -21,6 +19,7 @@ using Bralerio.Shared.VMGold.Common;
 using Bralerio.AppServices.BridgeFactory.VMGold;
 using Bralerio.AppServices.IBridge.VMGold;
 using Bralerio.AppServices.Exception;
+using Exception = System.Exception;
 
 #endregion
 namespace Bralerio.Windows.Forms.VMGold
