@@ -448,8 +448,15 @@ namespace Bralerio.Windows.Forms.VMGold
                 #endregion
                 
                 DataSet dsMasterData = new DataSet();
-                //Add GrouID Table into the dataset
-                dsMasterData.Tables.Add("TempGrouTable");
+                //Add GrouID Table into the dataset: the selected groups, as the first overload
+                //sends them, or an empty table for every group
+                if (dtGroupFilter != null) {
+                    dtGroupFilter.TableName = "TempGrouTable";
+                    dsMasterData.Tables.Add(dtGroupFilter);
+                }
+                else {
+                    dsMasterData.Tables.Add("TempGrouTable");
+                }
                 //Add Branches Table into the dataset
                 dsMasterData.Tables.Add("TempBranches");
                 //Add Distributor Table into the dataset
@@ -498,9 +505,6 @@ namespace Bralerio.Windows.Forms.VMGold
 		#endregion
         #region { On Click of Send/Cancel Button		  		}
         private void ultSendMail_Click(object sender, System.EventArgs e) {
-            // Marks the close as a send so the Closing handler skips its confirmation prompt. The
-            // flag stays 1 even when the send returns early.
-            flag = 1;
             DataRow[] mailDataRows = null;
             bool emailErrorFound = false;
             DataTable dtEmail = null;
@@ -569,6 +573,9 @@ namespace Bralerio.Windows.Forms.VMGold
                     for (int rowIndex = 0; rowIndex < mailDataRows.Length; rowIndex++) {
                         mailData.ImportRow(mailDataRows[rowIndex]);
                     }
+                    // Marks the close as a send so the Closing handler skips its confirmation
+                    // prompt. A send that returns early leaves flag at 0.
+                    flag = 1;
                     // Close raises Closing. Because flag is 1, the prompt is skipped.
                     Close();
                 }
