@@ -421,12 +421,6 @@ namespace Infragistics.Win.UltraWinGrid
 			Bind();
 		}
 
-		protected override void Bind()
-		{
-			base.Bind();
-			ApplyFilter();
-		}
-
 		private void EditingControl_TextChanged(object sender, EventArgs e)
 		{
 			if (grid.IsCurrentCellInEditMode) RaiseCellEvent(CellChange, grid.CurrentCell, true, ((Control)sender).Text);
