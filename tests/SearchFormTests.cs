@@ -93,6 +93,11 @@ namespace VMGold.Tests
 			Click("ubtnAdd");
 			ColumnNames.Value = "Active";
 			Click("ubtnAdd");
+			ColumnNames.Value = "Name";
+			UltraTextBoxEx text = Ui.Control<UltraTextBoxEx>(form, "utxtValue");
+			text.Text = "";
+			Ui.TypeKeys(form, text, "Jo-2 Ann");
+			Assert.Equal("Jo Ann", text.Text);
 
 			Assert.Equal(new[]
 			{

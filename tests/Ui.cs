@@ -77,6 +77,15 @@ namespace VMGold.Tests
 			Xdotool("windowfocus --sync " + form.Handle + " key " + key);
 		}
 
+		/// <summary>Types keys into a control, one key at a time.</summary>
+		public static void TypeKeys(Form form, Control control, string text)
+		{
+			Pump();
+			form.Activate();
+			control.Focus();
+			Xdotool("windowfocus --sync " + form.Handle + " type --delay 20 '" + text + "'");
+		}
+
 		private static void Xdotool(string arguments)
 		{
 			Process.Start("xdotool", arguments).WaitForExit();
