@@ -448,9 +448,12 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>Puts a filter box in the lower part of each visible column's header.</summary>
 		private void LayoutFilterRow()
 		{
-			foreach (KeyValuePair<string, TextBox> filter in filters) filter.Value.Visible = false;
+			// A box is shown or hidden only when that changes: Mono is slow to map and unmap windows.
+			foreach (KeyValuePair<string, TextBox> filter in filters)
+			{
+				if (!filtering || !grid.Columns.Contains(filter.Key) || !grid.Columns[filter.Key].Visible) filter.Value.Visible = false;
+			}
 			if (!filtering) return;
-			int left = (grid.RowHeadersVisible ? grid.RowHeadersWidth : 0) - grid.HorizontalScrollingOffset;
 			foreach (DataGridViewColumn column in grid.Columns)
 			{
 				if (!column.Visible) continue;
@@ -462,9 +465,11 @@ namespace Infragistics.Win.UltraWinGrid
 					filters.Add(column.Name, box);
 					grid.Controls.Add(box);
 				}
-				box.SetBounds(left, headerHeight, column.Width, FilterRowHeight);
-				box.Visible = true;
-				left += column.Width;
+				// Mono can keep a scrolling offset that its painting ignores, so each box takes the
+				// place where its column is drawn.
+				Rectangle shown = grid.GetColumnDisplayRectangle(column.Index, false);
+				box.SetBounds(shown.X, headerHeight, shown.Width, FilterRowHeight);
+				box.Visible = shown.Width > 0;
 			}
 		}
 
