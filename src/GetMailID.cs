@@ -630,9 +630,9 @@ namespace Bralerio.Windows.Forms.VMGold
                 // ListIndex is negative for rows that are not data rows, such as the filter row,
                 // and those are skipped.
                 if (e.Cell.Column.Key == "MailTo" && e.Cell.Row.ListIndex >= 0) {
-                    // Runs on each keystroke with the trimmed text. AfterCellUpdate checks the
-                    // committed value again untrimmed.
-                    if (iCommonLibBridge.IsValidEmailAddress(e.Cell.Value.ToString().Trim()) == false) {
+                    // Runs on each keystroke with the editor's trimmed text, as Value still holds
+                    // the committed address. AfterCellUpdate checks the committed value again untrimmed.
+                    if (iCommonLibBridge.IsValidEmailAddress(e.Cell.Text.Trim()) == false) {
                         getMailDataSet.Tables[0].DefaultView[e.Cell.Row.ListIndex].Row.SetColumnError("MailTo", "Invalid E-MailID");
                     }
                     else {
@@ -644,11 +644,15 @@ namespace Bralerio.Windows.Forms.VMGold
                 #region Selection check box
 
                 if ((e.Cell.Column.Key == "chkbox" && e.Cell.Row.ListIndex >= 0)) {
-                    isUnchecked = !Convert.ToBoolean(e.Cell.Value);
-                    // Unchecking a row clears its MailTo error so a row that will not be sent does
-                    // not block the send through HasErrors. A CCTo error stays set.
+                    // Text holds the tick being made; Value is still the one before it.
+                    isUnchecked = !Convert.ToBoolean(e.Cell.Text);
+                    // Unchecking a row clears its MailTo error, as a row that will not be sent needs
+                    // no address, and ticking it again checks its MailTo once more. A CCTo error stays set.
                     if ((isUnchecked && dtEmail.DefaultView[e.Cell.Row.ListIndex].Row.HasErrors)) {
                         dtEmail.DefaultView[e.Cell.Row.ListIndex].Row.SetColumnError("MailTo", "");
+                    }
+                    else if (!isUnchecked && iCommonLibBridge.IsValidEmailAddress(Convert.ToString(dtEmail.DefaultView[e.Cell.Row.ListIndex]["MailTo"]).Trim()) == false) {
+                        dtEmail.DefaultView[e.Cell.Row.ListIndex].Row.SetColumnError("MailTo", "Invalid E-MailID");
                     }
                 }
                 #endregion

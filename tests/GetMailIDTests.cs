@@ -108,7 +108,7 @@ namespace VMGold.Tests
 		}
 
 		[Fact]
-		public void Typed_addresses_are_checked_and_unticking_clears_the_mail_to_error()
+		public void Typed_addresses_are_checked_and_unticking_clears_the_mail_to_error_until_ticked_again()
 		{
 			Show();
 			Ui.Type(Grid, 1, "MailTo", "bob@");
@@ -124,6 +124,9 @@ namespace VMGold.Tests
 			Assert.Equal(new[] { "G3 Bob False" }, Shown().Where(row => row.Contains("Bob")));
 			Assert.Equal("", ErrorOf(1, "MailTo"));
 			Assert.Equal("Invalid E-MailID", ErrorOf(1, "CCTo"));
+
+			Ui.Click(Grid, 1, "chkbox");
+			Assert.Equal("Invalid E-MailID", ErrorOf(1, "MailTo"));
 		}
 
 		private string ErrorOf(int row, string column)

@@ -226,10 +226,17 @@ namespace Infragistics.Win.UltraWinGrid
 		public UltraGridRow Row { get; private set; }
 		public UltraGridColumn Column { get; private set; }
 
+		/// <summary>The committed value: while the cell is edited, still the one before the edit.</summary>
 		public object Value
 		{
-			get { return editing ? editedValue : Row.RowView[Column.Key]; }
+			get { return Row.RowView[Column.Key]; }
 			set { Row.RowView.Row[Column.Key] = value; }
+		}
+
+		/// <summary>The cell's text: while the cell is edited, the editor's.</summary>
+		public string Text
+		{
+			get { return Convert.ToString(editing ? editedValue : Value); }
 		}
 	}
 
@@ -349,8 +356,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 	/// <summary>
 	/// The grid: the DataGridView, with a filter row of text boxes under the column headers.
-	/// CellChange is raised while a cell is edited, with the editor's value, and AfterCellUpdate
-	/// once the value is committed.
+	/// CellChange is raised while a cell is edited, with the editor's value in the cell's Text,
+	/// and AfterCellUpdate once the value is committed.
 	/// </summary>
 	public class UltraGrid : UltraGridBase
 	{
