@@ -541,9 +541,9 @@ namespace Bralerio.Windows.Forms.VMGold
                 mailData = new DataTable();
 
                 
-                // Any column error on any row, ticked or not, stops the send without a message and
-                // leaves the form open.
-                if (!getMailDataSet.Tables[0].HasErrors) {
+                // A column error on a ticked row stops the send and leaves the form open, with the
+                // error shown on that row. Rows that are not ticked are not sent and do not count.
+                if (!Array.Exists(mailDataRows, mailDataRow => mailDataRow.HasErrors)) {
 
                     #region Find if any email id validations are pending
                     if (mailDataRows.Length > 0) {
