@@ -949,8 +949,9 @@ namespace Bralerio.Windows.Forms.VMGold
             {
                 if (e.KeyCode == Keys.Escape)
                 {
-                    // Escape closes the form instead of hiding it, and leaves toBeClosed
-                    // unchanged.
+                    // Escape closes the form instead of hiding it, and like Cancel sets
+                    // toBeClosed, so an earlier OK is not taken as confirmed.
+                    toBeClosed = true;
                     this.Close();
                 }
             }
