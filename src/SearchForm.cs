@@ -657,9 +657,9 @@ namespace Bralerio.Windows.Forms.VMGold
                             utxtValue.Visible = false;
                             unumValue.Visible = false;
 
-                            // Row 0 is "Equals to", which the filter query keeps for every data
-                            // type, so this default is always in the filtered list.
-                            this.ucmbOperator.Value = filterOperatorTable.Rows[0]["FilterValue"];
+                            // Row EQUALS is "Equals to", which the filter query keeps for every
+                            // data type, so this default is always in the filtered list.
+                            this.ucmbOperator.Value = filterOperatorTable.Rows[EQUALS]["FilterValue"];
 
                             break;
 
@@ -673,10 +673,10 @@ namespace Bralerio.Windows.Forms.VMGold
                             udtpckValue.Visible = false;
                             unumValue.Visible = false;
 
-                            // Row 8 is the ninth operator row, added last in FillOperatorsCombo,
+                            // Row CONTAINS is the ninth operator row, added last in FillOperatorsCombo,
                             // so text columns default to Contains. Changing the order or number of
                             // operator rows there changes this default without any error.
-                            this.ucmbOperator.Value = filterOperatorTable.Rows[8]["FilterValue"];
+                            this.ucmbOperator.Value = filterOperatorTable.Rows[CONTAINS]["FilterValue"];
 
                             break;
 
@@ -689,7 +689,7 @@ namespace Bralerio.Windows.Forms.VMGold
                             udtpckValue.Visible = false;
                             unumValue.Visible = false;
 
-                            this.ucmbOperator.Value = filterOperatorTable.Rows[0]["FilterValue"];
+                            this.ucmbOperator.Value = filterOperatorTable.Rows[EQUALS]["FilterValue"];
 
                             break;
 
@@ -703,7 +703,7 @@ namespace Bralerio.Windows.Forms.VMGold
                             utxtValue.Visible = false;
                             udtpckValue.Visible = false;
 
-                            this.ucmbOperator.Value = filterOperatorTable.Rows[0]["FilterValue"];
+                            this.ucmbOperator.Value = filterOperatorTable.Rows[EQUALS]["FilterValue"];
 
                             break;
                     }
