@@ -57,8 +57,6 @@ namespace Bralerio.Windows.Forms.VMGold
 		#region { Constructors }
       public GetMailID (DataLib dataLib)
 		{
-           
-            string appFolder = ConfigurationManager.AppSettings["ApplicationFolder"];
 
 			CommonLibBridgeFactory commonLibBridgeFactory = null;
             
@@ -339,15 +337,9 @@ namespace Bralerio.Windows.Forms.VMGold
 		/// </summary>
 		public int GetMaildata(){
             DataTable tempGrouTable = new DataTable("TempGrouTable");
-            DataTable tempBranches = new DataTable("TempBranches");
-            DataTable tempDistributor = new DataTable("TempDistributor");
-            DataTable tempSaleChannels = new DataTable("TempSaleChannels");
             DataTable dtGroupFilter = null;
             int selectedGrouID = 0;
             int selectedPrevGrouID = 0;
-
-
-            DataView dv = null;
 			
             try {
 
@@ -374,7 +366,6 @@ namespace Bralerio.Windows.Forms.VMGold
                             selectedPrevGrouID = selectedGrouID;
                         }
                       
-                        dv = dtGroupFilter.DefaultView;
                         // The copy is renamed TempGrouTable so that it sits in the master dataset
                         // under the same name as the empty table the no-filter path sends.
                         tempGrouTable = dtGroupFilter.Copy();
@@ -422,8 +413,6 @@ namespace Bralerio.Windows.Forms.VMGold
             int selectedGrouID = 0;
             int selectedPrevGrouID = 0;
 
-            DataView dv = null;
-
             try {
 
                 #region Uncommenting the following lines temporarily for filtering some groups
@@ -442,8 +431,6 @@ namespace Bralerio.Windows.Forms.VMGold
                             dtGroupFilter.Rows.Add(new object[]{selectedGrouID});
                         selectedPrevGrouID = selectedGrouID;
                     }
-                   
-                    dv = dtGroupFilter.DefaultView;
                 }
                 #endregion
                 
