@@ -837,8 +837,8 @@ namespace Bralerio.Windows.Forms.VMGold
                 }
                 else
                 {
-                    // Exceptions from the same library that carry no validation errors are passed
-                    // to the general handler below.
+                    // Exceptions from the same library that carry no validation errors are rethrown
+                    // to the caller: the general handler below does not catch them.
                     throw exceptionCustom;
                 }
             }
